@@ -96,6 +96,7 @@ public class WoelfeTrackableEventHandler : MonoBehaviour, ITrackableEventHandler
       
     private void OnTrackingLost()
     {
+		GameObject.Find("MasterSkript").GetComponent<KaufePaket>().hideScreen();
 		//Audio stoppen
 		if(audio){
 			audio.Stop();
