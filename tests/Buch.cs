@@ -40,5 +40,11 @@ public abstract class Buch : IDisposable
 	protected static void Kaufen(string paket, string geheimnis) { PlayerPrefs.SetString(paket, Md5.Md5Sum(geheimnis)); }
 
 	protected static GameObject Objekt(string pfad) { return GameObject.Find(pfad); }
+	protected static void Bei(Vector3 erwartet, string pfad)
+	{
+		Vector3 ist = Objekt(pfad).transform.position;
+		Assert.True(Vector3.Distance(erwartet, ist) < 0.01f, pfad + " is at " + ist + ", not at " + erwartet);
+	}
+
 	protected static bool Sichtbar(string pfad) { return Objekt(pfad).renderer.enabled; }
 }
