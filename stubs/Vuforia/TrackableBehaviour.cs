@@ -20,7 +20,6 @@ public class TrackableBehaviour : MonoBehaviour
 	Status status = Status.UNKNOWN;
 
 	public string TrackableName { get; set; }
-	public Status CurrentStatus { get { return status; } }
 
 	public void RegisterTrackableEventHandler(ITrackableEventHandler trackableEventHandler)
 	{
