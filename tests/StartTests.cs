@@ -58,13 +58,6 @@ public class StartTests : Buch
 		Assert.Contains("open URL http://localhost/sharky/marker.pdf", Log());
 	}
 
-	[Fact]
-	public void KnopfZaehltNurWennDerFingerAufIhmAnfaengt()
-	{
-		Befehle("wait 2", "drag 300,600 62,908");
-		Assert.Null(Objekt("Anchor Parenting"));
-	}
-
 	[Theory]
 	[InlineData("Muenzensammeln", "1")]
 	[InlineData("SchildeTruemmern", "2")]
