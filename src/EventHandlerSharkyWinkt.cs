@@ -59,13 +59,15 @@ public class EventHandlerSharkyWinkt : MonoBehaviour, ITrackableEventHandler {
 				if(!state.name.Contains("Queued") && state.name.Equals("Winkt")){
 					Debug.Log("State: "+state.name);
 				}
-				states.Add(state);
+				if(!state.name.Contains("Queued")){
+					states.Add(state);
+				}
 			}
 			AnimationState[] arr = new AnimationState[states.Count];
 			states.CopyTo(arr);
 			Debug.Log("HashCount "+states.Count);
 			if(states.Count>0){
-				for(int i =0;i<states.Count-1;i++){
+				for(int i =0;i<states.Count;i++){
 					Debug.Log("Playing "+arr[i].name);
 					ani.CrossFadeQueued(arr[i].name,.6f,QueueMode.CompleteOthers);
 				}

@@ -89,8 +89,6 @@ public class MoveObject : MonoBehaviour {
         if (targetDis > minDis && canMove && canTouch)
         {
             transform.rotation = targetRotation;
-            transform.position = Vector3.MoveTowards(transform.position, targetPos,
-                Time.deltaTime * asignedSpeed);
 
             float maxFaktor = runDis / minDis;
             float speedDifference = runSpeed / walkSpeed;

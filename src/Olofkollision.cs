@@ -13,7 +13,7 @@ public class Olofkollision : MonoBehaviour {
             SpawnMen shipScript = shipObject.GetComponent<SpawnMen>();
             shipScript.decreaseStars();
         }
-        Destroy(gameObject);
+        StartCoroutine(wait());
         
     }
     IEnumerator wait(){
@@ -33,6 +33,6 @@ public class Olofkollision : MonoBehaviour {
         if (shipScript){
             shipScript.decreaseStars();
         }
-        Destroy(gameObject);
+        StartCoroutine(wait());
     }
 }

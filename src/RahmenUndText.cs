@@ -45,12 +45,12 @@ public sealed class RahmenUndText {
 
             float size = 0.8f;
 
-            if (x * size *( rahmen.height / rahmen.width) > Screen.currentResolution.height) {
+            if (x * size *( (float)rahmen.height / rahmen.width) > Screen.currentResolution.height) {
                 size = 0.4f;
                 style.fontSize = Mathf.RoundToInt(Screen.currentResolution.height * 0.035f/ 1.4f);
             }
 
-            float rahmenFaktor = rahmen.height / rahmen.width;
+            float rahmenFaktor = (float)rahmen.height / rahmen.width;
             float breite = x * size * rahmenFaktor;
             float hoehe = x * size ;
             

@@ -116,7 +116,7 @@ public class Segeln : MonoBehaviour {
 		        speedRatio = speedRatio > 1 ? speedRatio : 1;
 		        speedRatio = speedRatio > 3 ? 3 : speedRatio;
 		        asignedSpeed = speedRatio*walkSpeed;
-		       if( targetDistance < runDistance && (asignedSpeed < ( maxWalkSpeed*sizeFactor) ) && !isRunning)
+		       if( targetDistance < runDistance && (asignedSpeed < ( maxWalkSpeed) ) && !isRunning)
 		            asignedSpeed = walkSpeed;
 		        transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime * asignedSpeed);
 		        

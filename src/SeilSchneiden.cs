@@ -87,6 +87,7 @@ public class SeilSchneiden : MonoBehaviour {
 	
 	void finishGame(){
 		Debug.Log("PHASE DREI BEENDET");
+		StopAllCoroutines();
 		phase4p1.renderer.enabled = true;
 		phase4p2.renderer.enabled = true;
 		StartCoroutine(PlayAnimation("SEILISTDURCH"));

@@ -80,8 +80,8 @@ public class TouchToDestroy : MonoBehaviour {
 						if(Physics.Raycast(ray, out hit)){
 							if(hit.transform.gameObject.name.Contains("Schild")){
 								hit.transform.gameObject.transform.renderer.enabled = false;
-								audio.PlayOneShot(clip);
 								if(!zerschlageneSchilder.Contains(hit.transform.gameObject)){
+								audio.PlayOneShot(clip);
 								Debug.Log("Schild Hit");
 								zerschlagCounter++;
 								zerschlageneSchilder.Add(hit.transform.gameObject);

@@ -57,6 +57,7 @@ public class WoelfeVertreiben : MonoBehaviour {
 				clicks = 0;
 				Debug.Log("Zwanzig Voll Voll");
 				removeArray(wolfHash.Count-1);
+				canClick = false;
 				StartCoroutine(waitAndSetClick());
 			}
 		}
@@ -85,6 +86,7 @@ public class WoelfeVertreiben : MonoBehaviour {
 					if(Input.touches.Length != 0){
 						if(Input.touches[0].phase == TouchPhase.Began && canClick){
 							//Enable again
+							canClick = false;
 							StartCoroutine(waitToEnableWinScreen());
 							wolfHash.Clear();
 							foreach(GameObject wolf in woelfe){
@@ -134,6 +136,7 @@ public class WoelfeVertreiben : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(seconds);
 		showWinScreen = true;
+		canClick = true;
 	}
 	
 	IEnumerator waitAndSetClick(){

@@ -16,6 +16,9 @@ public class StartTests : Buch
 	{
 		GUINoTracking noTracking = Objekt("ARCamera").GetComponent<GUINoTracking>();
 		Assert.Contains("Scanne eine Komplette Seite", Bildschirm());
+		// The text box takes the frame's proportions (the placeholder is 2 wide and 3 high).
+		Rect text = PlayerLoop.screen.First(e => e.text.StartsWith("Scanne")).rect;
+		Assert.Equal(1.5, text.width / text.height, 3);
 		Befehle("tap 30 480");
 		Assert.DoesNotContain("Scanne", Bildschirm());
 		Assert.False(noTracking.getActive());

@@ -55,11 +55,12 @@ public class SteuerSpieleTests : Buch
 		Befehle("tap 30 480", "drag MannUeberBord/Cube 320,380 1");
 		Bei(new Vector3(320, 0, 300), "MannUeberBord/Cube");
 
-		Befehle("wait 2", "drag MannUeberBord/Cube MannUeberBord/Spawner/Stern(Clone)/OlofModell 12");
+		// A caught man is gone once his splash has played.
+		Befehle("wait 2", "drag MannUeberBord/Cube MannUeberBord/Spawner/Stern(Clone)/OlofModell 24", "wait 0.5");
 		Assert.False(mann);
 		Assert.Single(Object.FindObjectsOfType(typeof(Olofkollision)));
 		Assert.DoesNotContain("Klasse", Bildschirm());
-		Befehle("drag MannUeberBord/Cube MannUeberBord/Spawner/Stern(Clone)/OlofModell 12");
+		Befehle("drag MannUeberBord/Cube MannUeberBord/Spawner/Stern(Clone)/OlofModell 24");
 		Assert.Contains("Klasse! Das hast du toll gemacht. Möchtest du es nochmal versuchen?\nNochmal", Bildschirm());
 
 		// The finger lifts where the ship is put back, so that it does not steer it off again.

@@ -23,7 +23,7 @@ public class TippSpieleTests : Buch
 			Befehle("tap " + seite + "/Schild" + i);
 			Assert.False(Sichtbar(seite + "/Schild" + i));
 		}
-		Assert.Equal(15, Objekt(seite).audio.oneShots.Count);
+		Assert.Equal(14, Objekt(seite).audio.oneShots.Count);
 		Assert.Contains("Klasse! Du hast es geschafft!\nNochmal", Bildschirm());
 
 		Befehle("wait 1", "tap 30 480");
@@ -65,7 +65,8 @@ public class TippSpieleTests : Buch
 		Assert.False(Sichtbar("Woelfe/Wolf3"));
 		Assert.Equal("Heulen", Objekt("Woelfe").audio.oneShots.Last().name);
 
-		for (int i = 1; i <= 16; i++) Befehle("tap Woelfe/WolfKamm1");
+		// After a wolf runs off, the combs rest for four seconds.
+		for (int i = 1; i <= 16; i++) Befehle(i % 8 == 1 ? "wait 4" : "", "tap Woelfe/WolfKamm1");
 		Assert.False(Sichtbar("Woelfe/Wolf2") || Sichtbar("Woelfe/Wolf1"));
 		Assert.DoesNotContain("Klasse", Bildschirm());
 		Befehle("wait 1");
@@ -184,6 +185,6 @@ public class TippSpieleTests : Buch
 		Befehle("found Winkt");
 		Assert.True(Objekt("Winkt").audio.isPlaying);
 		Assert.True(Sichtbar("Winkt/Hai"));
-		Assert.Equal(new[] { "Hallo", "Winkt" }, Objekt("Winkt/Hai").animation.queued);
+		Assert.Equal(new[] { "Hallo", "Winkt", "Tschuess" }, Objekt("Winkt/Hai").animation.queued);
 	}
 }
