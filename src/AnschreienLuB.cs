@@ -22,7 +22,7 @@ public class AnschreienLuB : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator waitTonableTouch(){
+	public IEnumerator waitToEnableTouch(){
 		yield return new WaitForSeconds(1);
 		canTouch = true;
 	}

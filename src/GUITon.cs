@@ -34,7 +34,7 @@ public class GUITon : MonoBehaviour {
 						startgui = false;
 
 						if (gameObject.name.Equals ("Schreien")) {
-							StartCoroutine (gameObject.GetComponent<AnschreienLuB> ().waitTonableTouch ());
+							StartCoroutine (gameObject.GetComponent<AnschreienLuB> ().waitToEnableTouch ());
 						}
 					}
 				}
