@@ -67,10 +67,10 @@ public class GUITon : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// b shows the start prompt; track must also be true or OnGUI draws nothing.
+		/// start shows the start prompt; track must also be true or OnGUI draws nothing.
 		/// </summary>
-		public void startGUI(bool b, bool track){
-			startgui = b;
+		public void startGUI(bool start, bool track){
+			startgui = start;
 			isTracked = track;
 		}
 

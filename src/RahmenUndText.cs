@@ -25,9 +25,9 @@ public sealed class RahmenUndText {
         }
     }
 
-    public void showGUI(string text, string te) {
+    public void showGUI(string text, string buttonText) {
         gtext = text;
-        btext = te;
+        btext = buttonText;
         guiBool = true;
 
         if(guiBool){

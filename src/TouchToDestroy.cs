@@ -25,8 +25,8 @@ public class TouchToDestroy : MonoBehaviour {
 	}
 	
 	void Reset(){
-		foreach(GameObject number in schilder){
-			number.transform.renderer.enabled = true;
+		foreach(GameObject schild in schilder){
+			schild.transform.renderer.enabled = true;
 		}
 		zerschlageneSchilder = new List<GameObject>();
 		zerschlagCounter = 0;
