@@ -101,8 +101,7 @@ public class EventHandlerSharkyGesten : MonoBehaviour, ITrackableEventHandler {
     }
 
     private int giveRandom(int clipCount){
-        var zahl = UnityEngine.Random.Range(0,clipCount);
-        return zahl;
+        return UnityEngine.Random.Range(0,clipCount);
     }
 
     private void fillHash(int size){

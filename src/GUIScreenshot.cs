@@ -137,7 +137,7 @@ public class GUIScreenshot : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 			if(screenshotTexture) Destroy(screenshotTexture);
 			screenshotTexture = new Texture2D(Screen.width,Screen.height,TextureFormat.RGB24,false);
-			screenshotTexture.ReadPixels( new Rect(0f,0f,(float)Screen.width,(float)Screen.height),0,0);
+			screenshotTexture.ReadPixels( new Rect(0f,0f,Screen.width,Screen.height),0,0);
 			screenshotTexture.Apply();
 			grab = false;
 			StartCoroutine(waitalittlelonger());

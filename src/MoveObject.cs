@@ -43,7 +43,6 @@ public class MoveObject : MonoBehaviour {
         maxWalkSpeed =  sizeFactor * maxWalkSpeed;
         targetPos = new Vector3(0,0,0);
         initPos = new Vector3(0,0,0);
-        initPos = new Vector3(0,0,0);
         // Default ziel in den Mittelpunkt
 
         canTouch = false;

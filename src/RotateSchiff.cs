@@ -38,7 +38,7 @@ public class RotateSchiff : MonoBehaviour {
 	} 
 	
 	private bool VerifyTouch(Touch touch) { 
-		Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position); 
+		Ray ray = Camera.main.ScreenPointToRay(touch.position); 
 		// A BoxCollider is added if there is none, so the raycast can hit this object.
 		if (collider == null) 
 			gameObject.AddComponent(typeof(BoxCollider)); 

@@ -52,7 +52,6 @@ public class Segeln : MonoBehaviour {
 		
 		targetPosition = new Vector3(0f,0f,0f);
 		initpos = new Vector3(0f,0f,0f);
-		initpos = Vector3.zero;
 		canTouch = true;
 		finishGame = false;
 		resetGame = false;
@@ -79,7 +78,7 @@ public class Segeln : MonoBehaviour {
 		
 			if(canTouch){
 						Plane groundPlane = new Plane(Vector3.up, transform.position);
-				Ray touchRay = Camera.main.ScreenPointToRay ((Vector3)Input.GetTouch(0).position);
+				Ray touchRay = Camera.main.ScreenPointToRay (Input.GetTouch(0).position);
 			
 			float distToPoint = 0f;
 			
@@ -106,8 +105,7 @@ public class Segeln : MonoBehaviour {
 			}
 			}
 			//bewegen in die Richtung, in die man drückt
-		float minDis = minDistance;
-               if(targetDistance > minDis && canTouch && canMove){
+               if(targetDistance > minDistance && canTouch && canMove){
                
 		        transform.rotation = targetRotation;
 		        isTurning = false;
@@ -156,7 +154,7 @@ public class Segeln : MonoBehaviour {
 		gameObject.transform.rotation = startpositioncube.transform.rotation;
     }
     public bool initPositionIsZero(){
-    	return initpos == Vector3.zero || false;
+    	return initpos == Vector3.zero;
     }
 
 	void OnGUI(){

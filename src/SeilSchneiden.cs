@@ -56,7 +56,7 @@ public class SeilSchneiden : MonoBehaviour {
 		foreach (Touch t in Input.touches)
 		{
 				if(t.phase == TouchPhase.Began && canClick){
-					Ray touchRay = Camera.main.ScreenPointToRay ((Vector3) t.position);
+					Ray touchRay = Camera.main.ScreenPointToRay (t.position);
 					RaycastHit touchHit;
 					if(Physics.Raycast(touchRay, out touchHit)){
 						if(touchHit.transform.gameObject == sharky){
